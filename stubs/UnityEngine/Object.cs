@@ -105,6 +105,14 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T t) found.Add(t);
+            return found.ToArray();
+        }
+
         /// <summary>The object's own components first, then its active children's, depth-first.</summary>
         public T[] GetComponentsInChildren<T>()
         {
@@ -115,8 +123,7 @@ namespace UnityEngine
 
         void Collect<T>(List<T> found)
         {
-            foreach (Component c in components)
-                if (c is T t) found.Add(t);
+            found.AddRange(GetComponents<T>());
             foreach (Transform child in transform.children)
                 if (child.gameObject.activeSelf) child.gameObject.Collect(found);
         }
