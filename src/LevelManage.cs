@@ -261,7 +261,7 @@ public class LevelManage : MonoBehaviour {
 	{
 		// Adds one unlocked level on every call, so calling it twice for one completion unlocks
 		// two.
-		PlayerPrefs.SetInt ("UnlockLevels",(PlayerPrefs.GetInt("UnlockLevels"))+1);
+		PlayerPrefs.SetInt ("UnlockLevels",(PlayerPrefs.GetInt("UnlockLevels",1))+1);
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (LevelCompleteSound);
 		Level_Complete_Dialogbox.SetActive (true);
 		UI_Hide.SetActive (true);

@@ -276,6 +276,7 @@ public class VehicleController : MonoBehaviour
             Destroy(L5_Bus_Stop[2].transform.GetChild(1).gameObject);
             L5_Bus_Stop[2].SetActive(false);
             Invoke("Camera_Change", 0f);
+            Invoke("DialogBoxDelay", 3f);
         }
         if (col.gameObject.tag == "Level6_Stop1")
         {
@@ -320,6 +321,7 @@ public class VehicleController : MonoBehaviour
             Fadein.SetActive(true);
             Fadein.GetComponent<Animation>().Play("FadeIn");
             Invoke("FadeDelay", 5f);
+            L7_FirstStop_Hide_Person.SetActive(false);
             Destroy(L7_Bus_Stop[0].transform.GetChild(1).gameObject);
             L7_Bus_Stop[0].SetActive(false);
             L7_Bus_Stop[1].SetActive(true);
@@ -380,14 +382,15 @@ public class VehicleController : MonoBehaviour
         if (col.gameObject.tag == "Level8_Park")
         {
             GetComponent<Rigidbody>().isKinematic = true;
-            // The final parking in level 8 keeps the UI as it is and only fades and switches
-            // cameras.
+            // The final parking in level 8 keeps the UI as it is, fades, switches cameras and
+            // completes the level.
             Fadein.SetActive(true);
             Fadein.GetComponent<Animation>().Play("FadeIn");
             Invoke("FadeDelay", 5f);
             Destroy(L8_Bus_Stop[3].transform.GetChild(1).gameObject);
             L8_Bus_Stop[3].SetActive(false);
             Invoke("Camera_Change", 0f);
+            Invoke("DialogBoxDelay", 3f);
         }
     
     }
@@ -799,12 +802,6 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Close_Controler = true;
             }
         }
-        if (col.gameObject.tag == "Parking")
-        {
-            // Parking has no boarding. Completion is queued every physics step while the bus stays
-            // inside, so it can be called more than once.
-            Invoke("DialogBoxDelay", 3f);
-        }
         if (col.gameObject.tag == "Level6_Stop1")
         {
             storage = col.gameObject;
@@ -1027,12 +1024,6 @@ public class VehicleController : MonoBehaviour
                 refill = true;
             }
 
-        }
-        if (col.gameObject.tag == "Level8_Park")
-        {
-            // As with Parking, this queues the completion call again on every physics step spent
-            // inside the trigger.
-            Invoke("DialogBoxDelay", 3f);
         }
 
     }

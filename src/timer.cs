@@ -25,6 +25,7 @@ public class timer : MonoBehaviour
         this.seconds = seconds;
         minutesBackup = minutes;
         secondsBackup = seconds;
+        actual = (minutes * 60) + seconds;
 
         if (timeBar != null)
         {
@@ -143,9 +144,7 @@ int mod;
         print(minutesBackup);
 		
 
-		End = false;
-
-		InvokeRepeating("timeStart", 0.5f, 1.0f);
+		start();
 	}
 	public void stop()
 	{
@@ -161,6 +160,7 @@ int mod;
 	public void resume()
 	{
 		Stop = false;
+		InvokeRepeating("timeStart", 0.5f, 1.0f);
 	}
 	public void reset()
 	{
