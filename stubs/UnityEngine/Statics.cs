@@ -10,7 +10,6 @@ namespace UnityEngine
         /// <summary>0 freezes scaled time: no physics steps, invokes or WaitForSeconds.</summary>
         public static float timeScale = 1;
         public static float time { get { return (float)Engine.clock; } }
-        public static float unscaledTime { get { return (float)Engine.realClock; } }
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
     }
 
