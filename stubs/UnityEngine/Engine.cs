@@ -113,9 +113,8 @@ namespace UnityEngine
         {
             string name = pendingScene;
             pendingScene = null;
-            foreach (GameObject go in objects.ToArray()) Mark(go);
-            objects.Clear();
-            behaviours.Clear();
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null) Mark(go);
             invokes.Clear();
             routines.Clear();
             contacts.Clear();
