@@ -8,8 +8,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    /// <summary>Each level's triggers in driving order, one stop marker each. The pumps of levels 6
-    /// and 8 carry the tag that the code reads, Level4_Refill.</summary>
+    /// <summary>Each level's triggers in driving order, one stop marker each.</summary>
     public static readonly string[][] Routes =
     {
         new[] { "Level1_Stop1", "Level1_Drop" },
@@ -141,7 +140,7 @@ public static class Scenes
                 Go("Arrow").In(markers[k]);
                 Go("Ring").In(markers[k]);
                 markers[k].SetActive(k == 0);
-                Go(route[k], typeof(Collider)).In(level).tag = route[k].EndsWith("_Refill") ? "Level4_Refill" : route[k];
+                Go(route[k], typeof(Collider)).In(level).tag = route[k];
             }
             typeof(VehicleController).GetField(MarkerFields[n - 1]).SetValue(vc, markers);
         }

@@ -224,6 +224,8 @@ public class LevelManage : MonoBehaviour {
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (Buttonsound);
 		Level_Complete_Image.SetActive (false);
 		Invoke ("SoundDelay", 1.0f);
+		// A pause under a second old has not frozen the game yet.
+		CancelInvoke ("PauseDelay");
 		// Time is restored before the UI hides so the game resumes on the same frame.
 		Time.timeScale = 1;
 		tm.timebar = false;
@@ -259,9 +261,8 @@ public class LevelManage : MonoBehaviour {
 	}
 	public void onComplete()
 	{
-		// Adds one unlocked level on every call, so calling it twice for one completion unlocks
-		// two.
-		PlayerPrefs.SetInt ("UnlockLevels",(PlayerPrefs.GetInt("UnlockLevels",1))+1);
+		// Unlocks the level after this one; replaying a beaten level unlocks nothing new.
+		PlayerPrefs.SetInt ("UnlockLevels",Mathf.Max(PlayerPrefs.GetInt("UnlockLevels",1),PlayerPrefs.GetInt("LevelNo")+1));
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (LevelCompleteSound);
 		Level_Complete_Dialogbox.SetActive (true);
 		UI_Hide.SetActive (true);

@@ -294,7 +294,7 @@ public class VehicleController : MonoBehaviour
             Open_controler = false;
             Close_Controler = false;
         }
-        if (col.gameObject.tag == "Level4_Refill")
+        if (col.gameObject.tag == "Level6_Refill")
         {
             GetComponent<Rigidbody>().isKinematic = true;
             Petrol_fill_image.gameObject.SetActive(true);
@@ -369,7 +369,7 @@ public class VehicleController : MonoBehaviour
             L8_Bus_Stop[2].SetActive(true);
             Invoke("Camera_Change", 0f);
         }
-        if (col.gameObject.tag == "Level4_Refill")
+        if (col.gameObject.tag == "Level8_Refill")
         {
             GetComponent<Rigidbody>().isKinematic = true;
             Petrol_fill_image.gameObject.SetActive(true);
@@ -834,7 +834,7 @@ public class VehicleController : MonoBehaviour
 
         }
 
-        if (col.gameObject.tag == "Level4_Refill")
+        if (col.gameObject.tag == "Level6_Refill")
         {
             Petrol_fill_image.fillAmount += 0.001f;
             if (Petrol_fill_image.fillAmount == 1)
@@ -1008,7 +1008,7 @@ public class VehicleController : MonoBehaviour
 
         }
 
-        if (col.gameObject.tag == "Level4_Refill")
+        if (col.gameObject.tag == "Level8_Refill")
         {
             Petrol_fill_image.fillAmount += 0.001f;
             if (Petrol_fill_image.fillAmount == 1)

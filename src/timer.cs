@@ -87,8 +87,8 @@ int mod;
 			b = 2;
             CancelInvoke("timeStart");
         }
-		// Borrows a minute whenever seconds read 0. 2:00 becomes 1:59 on the next frame.
-		if (seconds == 0 && a == 1) 
+		// Borrows a minute if the seconds have gone below 0.
+		if (seconds < 0 && a == 1) 
 		{
 			seconds = 59;
 			minutes--;
@@ -102,7 +102,12 @@ int mod;
 	/// </summary>
 	void timeStart()
 	{
-		seconds--;
+		// A tick from a whole minute borrows one: 2:00 becomes 1:59.
+		if (seconds-- == 0 && a == 1)
+		{
+			seconds = 59;
+			minutes--;
+		}
 
 		if (timeText != null)
 		{

@@ -39,8 +39,9 @@ public class LevelTests
         for (int n = 1; n <= 8; n++)
         {
             Level(n);
+            // Level 2 is a replay, with five levels open already.
             if (n > 1)
-                PlayerPrefs.SetInt("UnlockLevels", n);
+                PlayerPrefs.SetInt("UnlockLevels", n == 2 ? 5 : n);
             foreach (string trigger in Scenes.Routes[n - 1])
             {
                 Enter(trigger);
@@ -50,7 +51,7 @@ public class LevelTests
             Wait(4);
             Assert.True(Find("Level_Complete_Dialogbox").activeSelf, "level " + n);
             Assert.Equal(1, Printed("sound: LevelCompleteSound"));
-            Assert.Equal(n + 1, PlayerPrefs.GetInt("UnlockLevels"));
+            Assert.Equal(n == 2 ? 5 : n + 1, PlayerPrefs.GetInt("UnlockLevels"));
             Assert.True(Script<Image_Timer>().timebar);
             // The children who waited at the stops have boarded.
             Assert.All(Engine.Objects.Where(go => go.name.EndsWith("_Hide_Person") && go.transform.parent == Find("Level" + n).transform),
@@ -109,26 +110,35 @@ public class LevelTests
     [Fact]
     public void ThePumpFillsTheBarThenTheGaugeThenReleasesTheBus()
     {
-        Level(4);
-        Enter("Level4_Stop1");
-        UntilReleased();
-        Enter("Level4_Refill");
-        Image pump = Find<Image>("Petrol_fill_image"), gauge = Find<Image>("Fuel_Filler");
-        Assert.True(Find<Rigidbody>("Bus").isKinematic);
-        Assert.True(pump.gameObject.activeSelf);
-        Frames(2);
-        float held = gauge.fillAmount;
-        Assert.True(pump.fillAmount > 0);
-        Frames(100);
-        Assert.Equal(held, gauge.fillAmount);
+        foreach (int n in new[] { 4, 6, 8 })
+        {
+            Level(n);
+            string[] route = Scenes.Routes[n - 1];
+            int k = 0;
+            for (; !route[k].EndsWith("_Refill"); k++)
+            {
+                Enter(route[k]);
+                UntilReleased();
+            }
+            Enter(route[k]);
+            Image pump = Find<Image>("Petrol_fill_image"), gauge = Find<Image>("Fuel_Filler");
+            Assert.True(Find<Rigidbody>("Bus").isKinematic, route[k]);
+            Assert.True(pump.gameObject.activeSelf);
+            Assert.True(Find("L" + n + "_Bus_Stop[" + (k + 1) + "]").activeSelf);
+            Frames(2);
+            float held = gauge.fillAmount;
+            Assert.Equal(0.002f, pump.fillAmount, 5);
+            Frames(100);
+            Assert.Equal(held, gauge.fillAmount);
 
-        // Full on the step that releases the bus; driving drains it from that frame's Update on.
-        UntilReleased();
-        Assert.Equal(1 - 0.00005f, gauge.fillAmount, 5);
-        Assert.False(Find("Level4_Refill").activeSelf);
-        Assert.False(pump.gameObject.activeSelf);
-        Frames(10);
-        Assert.Equal(1 - 11 * 0.00005f, gauge.fillAmount, 5);
+            // Full on the step that releases the bus; driving drains it from that frame's Update on.
+            UntilReleased();
+            Assert.Equal(1 - 0.00005f, gauge.fillAmount, 5);
+            Assert.False(Find(route[k]).activeSelf);
+            Assert.False(pump.gameObject.activeSelf);
+            Frames(10);
+            Assert.Equal(1 - 11 * 0.00005f, gauge.fillAmount, 5);
+        }
     }
 
     [Fact]
@@ -175,6 +185,14 @@ public class LevelTests
         Assert.False(music.enabled);
         Wait(0.06f);
         Assert.True(music.enabled);
+
+        // Resumed within the second: the pending freeze is called off.
+        manage.Pause();
+        Wait(0.5f);
+        manage.Resume();
+        Wait(1);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Find("UI_Hide").activeSelf);
     }
 
     [Fact]

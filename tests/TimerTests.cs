@@ -11,15 +11,15 @@ public class TimerTests
         Level(1);
         Text text = Find<Text>("timeText");
         Image bar = Find<Image>("timeBar");
-        // 05 : 00 borrows a minute on its first frame, then ticks half a second in.
+        // 05 : 00 first ticks half a second in, borrowing a minute.
         Wait(0.5f);
+        Assert.Equal("04 : 59", text.text);
+        Assert.Equal(299f / 300, bar.fillAmount, 4);
+        Wait(0.96f);
+        Assert.Equal("04 : 59", text.text);
+        Wait(0.06f);
         Assert.Equal("04 : 58", text.text);
         Assert.Equal(298f / 300, bar.fillAmount, 4);
-        Wait(0.96f);
-        Assert.Equal("04 : 58", text.text);
-        Wait(0.06f);
-        Assert.Equal("04 : 57", text.text);
-        Assert.Equal(297f / 300, bar.fillAmount, 4);
     }
 
     [Fact]
@@ -63,10 +63,10 @@ public class TimerTests
         Wait(0.5f);
         countdown.pause();
         Wait(3);
-        Assert.Equal("04 : 58", countdown.getTime());
+        Assert.Equal("04 : 59", countdown.getTime());
         countdown.resume();
         Wait(0.5f);
-        Assert.Equal("04 : 57", countdown.getTime());
+        Assert.Equal("04 : 58", countdown.getTime());
     }
 
     [Fact]
@@ -93,7 +93,7 @@ public class TimerTests
         Level(1);
         Script<timer>().setTime(1, 0);
         Wait(0.5f);
-        Assert.Equal("00 : 58", Find<Text>("timeText").text);
-        Assert.Equal(58f / 60, Find<Image>("timeBar").fillAmount, 4);
+        Assert.Equal("00 : 59", Find<Text>("timeText").text);
+        Assert.Equal(59f / 60, Find<Image>("timeBar").fillAmount, 4);
     }
 }
