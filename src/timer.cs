@@ -4,11 +4,12 @@ using UnityEngine;
 public class timer : MonoBehaviour
 {
     /// <summary>
-    /// a and b both start at 1. Setting them to 2 stops the minute borrow and the end check.
+    /// borrowState and endState both start at 1. Setting them to 2 stops the minute borrow and the
+    /// end check.
     /// </summary>
-    private int  a=1; 
-    private int b=1;
-    bool enddialouge=true;
+    private int  borrowState=1; 
+    private int endState=1;
+    bool endDialogue=true;
     
     public int minutes;
     public int seconds;
@@ -39,7 +40,7 @@ public class timer : MonoBehaviour
     void Start()
     {
         lm = FindObjectOfType<LevelManage>();
-        enddialouge = true;
+        endDialogue = true;
         minutesBackup = minutes;
         secondsBackup = seconds;
 
@@ -52,13 +53,13 @@ public class timer : MonoBehaviour
         seconds = this.getSecond();
 
         // actual is the starting total in seconds. 2:30 gives 150, and the bar shows
-        // remianing/actual.
+        // remaining/actual.
         actual = (minutes * 60) + seconds;
-        remianing = actual;
+        remaining = actual;
     }
 
     float actual;
-    float remianing;
+    float remaining;
 
     public Image timeBar;
     public Text timeText;
@@ -69,26 +70,26 @@ int mod;
         minutes = this.getMinute();
         seconds = this.getSecond();
 
-        remianing = ((minutes * 60) + seconds);
-        // enddialouge makes LevelField fire once per run until start() re-arms it.
-        if (isEnd() && enddialouge) 
+        remaining = ((minutes * 60) + seconds);
+        // endDialogue makes LevelField fire once per run until start() re-arms it.
+        if (isEnd() && endDialogue) 
         {
             lm.LevelField ();
-            enddialouge=false;
+            endDialogue=false;
         }
         // Clamps the clock to 0:00, marks it ended and stops ticking.
-        if (minutes <= 0 && seconds<= 0 && b==1)
+        if (minutes <= 0 && seconds<= 0 && endState==1)
         {
             minutes = 0;
             seconds = 0;
             Stop = true;
             End = true;
-			a = 2;
-			b = 2;
+			borrowState = 2;
+			endState = 2;
             CancelInvoke("timeStart");
         }
 		// Borrows a minute if the seconds have gone below 0.
-		if (seconds < 0 && a == 1) 
+		if (seconds < 0 && borrowState == 1) 
 		{
 			seconds = 59;
 			minutes--;
@@ -103,7 +104,7 @@ int mod;
 	void timeStart()
 	{
 		// A tick from a whole minute borrows one: 2:00 becomes 1:59.
-		if (seconds-- == 0 && a == 1)
+		if (seconds-- == 0 && borrowState == 1)
 		{
 			seconds = 59;
 			minutes--;
@@ -117,11 +118,11 @@ int mod;
 		minutes = this.getMinute();
 		seconds = this.getSecond();
 
-		remianing = ((minutes * 60) + seconds);
+		remaining = ((minutes * 60) + seconds);
 
 		if (timeBar != null)
 		{
-			timeBar.fillAmount = remianing / actual;
+			timeBar.fillAmount = remaining / actual;
 		}
 
 	}
@@ -131,9 +132,9 @@ int mod;
 		return End;
 	}
 	public void start()
-	{enddialouge=true;
-    b = 1;
-    a = 1;
+	{endDialogue=true;
+    endState = 1;
+    borrowState = 1;
 		End = false;
 		// Re-arms both the end dialog and the borrow logic before ticking resumes.
 		InvokeRepeating("timeStart", 0.5f, 1.0f);
@@ -154,8 +155,8 @@ int mod;
 	public void stop()
 	{
 		CancelInvoke("timeStart");
-		a = 2; 
-		b = 2;
+		borrowState = 2; 
+		endState = 2;
 	}
 	public void pause()
 	{
@@ -194,16 +195,16 @@ int mod;
 	{
 
 
-		string showMuinte;
+		string showMinutes;
 		if (this.getMinute() < 10)
 		{
-			showMuinte = "0" + this.getMinute();
+			showMinutes = "0" + this.getMinute();
 
 		}
 
 		else
 		{
-			showMuinte = "" + this.getMinute();
+			showMinutes = "" + this.getMinute();
 
 		}
 
@@ -237,7 +238,7 @@ int mod;
 			}
 			Invoke("fade", 0.3f);
 		}
-            return showMuinte + " : " + showSeconds;
+            return showMinutes + " : " + showSeconds;
         
         }
     void fade()
