@@ -14,7 +14,7 @@ public class CustomControls : MonoBehaviour
     void Start()
     {
         // An RCC_MobileButtons must exist in the scene, or rcc is null and the calls below throw.
-        rcc = FindObjectOfType(typeof(RCC_MobileButtons)) as RCC_MobileButtons;
+        rcc = FindObjectOfType<RCC_MobileButtons>();
         index = 0;
 
         rcc.ChangeController(index);

@@ -16,7 +16,7 @@ public class Custom_Change_Controller : MonoBehaviour {
 	int index=0;
 	void Start () {
 	
-		rccChangeCustom = (RCC_MobileButtons)FindObjectOfType (typeof(RCC_MobileButtons));
+		rccChangeCustom = FindObjectOfType<RCC_MobileButtons> ();
 		index = 0;
 		rccChangeCustom.ChangeController (index);
 	}
