@@ -7,7 +7,7 @@ public class VehicleController : MonoBehaviour
     public GameObject Fadein, UI_Hide;
     public GameObject cam;
     public GameObject Cars, img;
-    private Image img2;
+    private Image stopBar;
     public GameObject L1_FirstStop_Hide_Person, L2_FirstStop_Hide_Person, L2_SecondStop_Hide_Person, L4_FirstStop_Hide_Person, L5_FirstStop_Hide_Person, L6_FirstStop_Hide_Person, L7_FirstStop_Hide_Person, L8_FirstStop_Hide_Person;
     public GameObject L1_FirstStop_Bus_child, L4_FirstStop_Bus_Child, L5_FirstStop_Bus_Child, L6_FirstStop_Bus_Child, L7_FirstStop_Bus_Child, L8_FirstStop_Bus_Child;
     public GameObject[] L2_SecondStop_Bus_Child;
@@ -45,7 +45,7 @@ public class VehicleController : MonoBehaviour
         refill = false;
         // Assumes the img object carries an Image. This image is the boarding countdown bar used
         // at every stop.
-        img2 = img.GetComponent<Image>();
+        stopBar = img.GetComponent<Image>();
     }
 
     void FadeDelay()
@@ -105,7 +105,7 @@ public class VehicleController : MonoBehaviour
             // running it immediately.
             Invoke("Camera_Change", 0f);
             // Resets the countdown bar to full before the stay handler starts draining it.
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             // These flags are static. Resetting them here re-arms the open and close sequences for
             // this stop.
             Open_controler = false;
@@ -135,7 +135,7 @@ public class VehicleController : MonoBehaviour
             L2_Bus_stop[0].SetActive(false);
             L2_Bus_stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
         }
@@ -151,7 +151,7 @@ public class VehicleController : MonoBehaviour
             L2_Bus_stop[1].SetActive(false);
             L2_Bus_stop[2].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
         }
@@ -206,7 +206,7 @@ public class VehicleController : MonoBehaviour
             L4_Bus_Stop[0].SetActive(false);
             L4_Bus_Stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
 
@@ -248,7 +248,7 @@ public class VehicleController : MonoBehaviour
             L5_Bus_Stop[0].SetActive(false);
             L5_Bus_Stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
 
@@ -290,7 +290,7 @@ public class VehicleController : MonoBehaviour
             L6_Bus_Stop[0].SetActive(false);
             L6_Bus_Stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
         }
@@ -326,7 +326,7 @@ public class VehicleController : MonoBehaviour
             L7_Bus_Stop[0].SetActive(false);
             L7_Bus_Stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
         }
@@ -353,7 +353,7 @@ public class VehicleController : MonoBehaviour
             L8_Bus_Stop[0].SetActive(false);
             L8_Bus_Stop[1].SetActive(true);
             Invoke("Camera_Change", 0f);
-            img2.fillAmount = 1;
+            stopBar.fillAmount = 1;
             Open_controler = false;
             Close_Controler = false;
         }
@@ -398,7 +398,7 @@ public class VehicleController : MonoBehaviour
     /// This holds the most recent stop trigger so Delay can disable it after the doors close. This
     /// keeps the bus from re-entering the same stop.
     /// </summary>
-    GameObject storage;
+    GameObject stopTrigger;
     /// <summary>
     /// Handles timed boarding, alighting and refuelling while the bus stays inside a stop trigger.
     /// Completion depends on the bus not leaving before the bar fills or empties.
@@ -407,11 +407,11 @@ public class VehicleController : MonoBehaviour
     {
         if (col.gameObject.tag == "Level1_Stop1")
         {  
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             // OnTriggerStay runs once per physics step, so the bar drains by 0.001 per step.
             // Starting from 1 it takes 1000 steps to empty, which is about 20 seconds at Unity's
             // default fixed step of 0.02 s.
-            img2.fillAmount -= 0.001f;
+            stopBar.fillAmount -= 0.001f;
             // Open_controler guards the door-open sequence so it plays once per stop.
             // OnTriggerEnter resets it to false, which re-arms it for the next pick-up stop.
             if (Open_controler == false)
@@ -436,7 +436,7 @@ public class VehicleController : MonoBehaviour
             }
             // Image.fillAmount is clamped to the 0..1 range, so repeated subtraction lands exactly
             // on 0. That makes this equality test reachable.
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -475,9 +475,9 @@ public class VehicleController : MonoBehaviour
 
             // Drop stops count the bar back up from wherever the last pick-up left it, normally 0.
             // Going from 0 to 1 in 0.001 steps takes 1000 physics steps.
-            img2.fillAmount += 0.001f;
+            stopBar.fillAmount += 0.001f;
             // The clamp at 1 is what lets this exact comparison fire.
-            if (img2.fillAmount == 1)
+            if (stopBar.fillAmount == 1)
             {
                 if (Drop_Close_Controler == false)
                 {
@@ -497,8 +497,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level2_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             if (Open_controler == false)
             {
                 L2_SecondStop_Bus_Child[0].SetActive(true);
@@ -510,7 +510,7 @@ public class VehicleController : MonoBehaviour
                 Invoke("byeSoundDelay", 3f);
                 Open_controler = true;
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -529,8 +529,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level2_Stop2")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
 
             if (Open_controler == false)
             {
@@ -544,7 +544,7 @@ public class VehicleController : MonoBehaviour
                 Open_controler = true;
 
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -575,8 +575,8 @@ public class VehicleController : MonoBehaviour
                 Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (Drop_Close_Controler == false)
                 {
@@ -592,8 +592,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level3_Drop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             // Level 3 has no pick-up stop. Its first drop reuses the draining bar and the first
             // drop flags, then closes with Delay so the bus can drive on.
             if (Drop_Open_controler == false)
@@ -607,7 +607,7 @@ public class VehicleController : MonoBehaviour
                 L3_Drop_Person_Hide[0].transform.GetChild(2).gameObject.GetComponent<Animator>().SetBool("ToWalk", true);
                 Drop_Open_controler = true;
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Drop_Close_Controler == false)
                 {
@@ -637,8 +637,8 @@ public class VehicleController : MonoBehaviour
             }
 
             // The bar starts at 0 here, left empty by the first drop, and fills back up to 1.
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -654,8 +654,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level4_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             if (Open_controler == false)
             {
                 L4_FirstStop_Bus_Child.SetActive(true);
@@ -668,7 +668,7 @@ public class VehicleController : MonoBehaviour
                 Open_controler = true;
 
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -709,7 +709,7 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level4_Drop")
         {
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             if (second_Drop_Open_controler == false)
             {
                 L4_Sit_Person.SetActive(false);
@@ -722,8 +722,8 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -740,8 +740,8 @@ public class VehicleController : MonoBehaviour
 
         if (col.gameObject.tag == "Level5_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
 
             if (Open_controler == false)
             {
@@ -755,7 +755,7 @@ public class VehicleController : MonoBehaviour
                 Open_controler = true;
 
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -774,7 +774,7 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level5_Drop")
         {
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             if (second_Drop_Open_controler == false)
             {
                 L5_Sit_Person.SetActive(false);
@@ -787,8 +787,8 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -804,8 +804,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level6_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             if (Open_controler == false)
             {
                 L6_FirstStop_Bus_Child.SetActive(true);
@@ -816,7 +816,7 @@ public class VehicleController : MonoBehaviour
                 L6_FirstStop_Bus_Child.transform.GetChild(2).gameObject.GetComponent<Animator>().SetBool("ToWalk", true);
                 Open_controler = true;
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -853,7 +853,7 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level6_Drop")
         {
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             if (second_Drop_Open_controler == false)
             {
                 L6_Sit_Person.SetActive(false);
@@ -866,8 +866,8 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -881,8 +881,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level7_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             if (Open_controler == false)
             {
                 L7_FirstStop_Bus_Child.SetActive(true);
@@ -894,7 +894,7 @@ public class VehicleController : MonoBehaviour
                 Open_controler = true;
 
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -915,7 +915,7 @@ public class VehicleController : MonoBehaviour
 
         if (col.gameObject.tag == "Level7_Drop")
         {
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             if (second_Drop_Open_controler == false)
             {
                 L7_Sit_Person.SetActive(false);
@@ -928,8 +928,8 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -945,8 +945,8 @@ public class VehicleController : MonoBehaviour
         }
         if (col.gameObject.tag == "Level8_Stop1")
         {
-            storage = col.gameObject;
-            img2.fillAmount -= 0.001f;
+            stopTrigger = col.gameObject;
+            stopBar.fillAmount -= 0.001f;
             if (Open_controler == false)
             {
                 L8_FirstStop_Bus_Child.SetActive(true);
@@ -959,7 +959,7 @@ public class VehicleController : MonoBehaviour
                 Open_controler = true;
 
             }
-            if (img2.fillAmount == 0)
+            if (stopBar.fillAmount == 0)
             {
                 if (Close_Controler == false)
                 {
@@ -979,7 +979,7 @@ public class VehicleController : MonoBehaviour
 
         if (col.gameObject.tag == "Level8_Drop")
         {
-            storage = col.gameObject;
+            stopTrigger = col.gameObject;
             if (second_Drop_Open_controler == false)
             {
                 L8_Sit_Person.SetActive(false);
@@ -992,8 +992,8 @@ public class VehicleController : MonoBehaviour
                 second_Drop_Open_controler = true;
             }
 
-            img2.fillAmount += 0.001f;
-            if (img2.fillAmount == 1)
+            stopBar.fillAmount += 0.001f;
+            if (stopBar.fillAmount == 1)
             {
                 if (second_Drop_Close_Controler == false)
                 {
@@ -1051,11 +1051,11 @@ public class VehicleController : MonoBehaviour
     }
     /// <summary>
     /// Ends a stop. It disables the stored stop trigger, restores the follow camera and its audio,
-    /// shows the UI and unfreezes the bus. storage must already be set, or this call fails.
+    /// shows the UI and unfreezes the bus. stopTrigger must already be set, or this call fails.
     /// </summary>
     void Delay()
     {
-        storage.SetActive(false);
+        stopTrigger.SetActive(false);
         rccCam.SetActive(true);
         rccCam.GetComponent<AudioSource>().enabled = true;
         Internal_camera.gameObject.SetActive(false);
